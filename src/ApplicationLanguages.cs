@@ -1,0 +1,4 @@
+public class ApplicationLanguages
+{
+	public const string ENGLISH = "en";
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class GameResetState : GameBaseState 
+{
+    public override void Begin()
+    {}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GridConnection {
+	public GridNode nodeA;
+	public GridNode nodeB;
+}

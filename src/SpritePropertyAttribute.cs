@@ -1,0 +1,10 @@
+using UnityEngine;
+
+
+/// <summary>
+/// PropertyDrawer Component
+/// </summary>
+public class SpritePropertyAttribute : PropertyAttribute
+{
+
+}
