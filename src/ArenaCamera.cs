@@ -258,7 +258,7 @@ public class ArenaCamera : MonoBehaviour
         transform.LookAt(lookAt);
     }
 
-    public void ImmidiateToState(ArenaCameraTransition transition, System.Action onComplete)
+    public void ImmidiateToState(ArenaCameraTransition transition, System.Action onComplete = null)
     {
         ResetAlignment();
         EndGame();
@@ -279,7 +279,7 @@ public class ArenaCamera : MonoBehaviour
         }
     }
 
-    public void TransitionToState(ArenaCameraTransition transition, System.Action onComplete)
+    public void TransitionToState(ArenaCameraTransition transition, System.Action onComplete = null)
     {
         ResetAlignment();
 

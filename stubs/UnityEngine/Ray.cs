@@ -1,0 +1,37 @@
+// Stand-in for UnityEngine.Ray (Unity 4): origin and normalized direction, GetPoint.
+namespace UnityEngine
+{
+	public struct Ray
+	{
+		private Vector3 _origin;
+		private Vector3 _direction;
+
+		public Ray(Vector3 pOrigin, Vector3 pDirection)
+		{
+			_origin = pOrigin;
+			_direction = pDirection.normalized;
+		}
+
+		public Vector3 origin
+		{
+			get { return _origin; }
+			set { _origin = value; }
+		}
+
+		public Vector3 direction
+		{
+			get { return _direction; }
+			set { _direction = value.normalized; }
+		}
+
+		public Vector3 GetPoint(float pDistance)
+		{
+			return _origin + _direction * pDistance;
+		}
+
+		public override string ToString()
+		{
+			return "Origin: " + _origin + ", Dir: " + _direction;
+		}
+	}
+}
