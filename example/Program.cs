@@ -111,7 +111,8 @@ public static class Program
 		Engine.Step(FRAME);
 	}
 
-	// What the screen shows: each shown view with its texts and visible sprites; in a match, where everyone stands.
+	// What the screen shows: each shown view with its texts and visible sprites; in a match, the field point the camera
+	// looks at and where everyone stands.
 	private static void Show()
 	{
 		foreach (View view in Object.FindObjectsOfType<View>())
@@ -138,6 +139,11 @@ public static class Program
 					Console.WriteLine("  " + Name(part) + (sprite.Collection != null ? ": " + sprite.CurrentSprite.name : string.Empty));
 				}
 			}
+		}
+		RaycastHit hit;
+		if (Object.FindObjectOfType<GameRunner>() != null && Physics.Raycast(Camera.main.ScreenPointToRay(new Vector3(Screen.width / 2, Screen.height / 2, 0)), out hit, 1000, Physics.DefaultRaycastLayers))
+		{
+			Console.WriteLine("camera on " + hit.point);
 		}
 		foreach (PlayerBase player in Object.FindObjectsOfType<PlayerBase>())
 		{
