@@ -127,7 +127,7 @@ public static class Program
 				{
 					Console.WriteLine("  " + level.GetComponentInChildren<tk2dTextMesh>().text + ": " + level.GetComponentsInChildren<tk2dBaseSprite>()[0].name);
 				}
-				else if (part.transform.parent.GetComponent<LevelButton>() != null)
+				else if (part.transform == view.transform || part.transform.parent.GetComponent<LevelButton>() != null)
 				{
 				}
 				else if (text != null)
