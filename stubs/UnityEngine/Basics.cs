@@ -33,11 +33,6 @@ namespace UnityEngine
 			_isPressed = _pressed;
 		}
 
-		public static bool GetMouseButton(int pButton)
-		{
-			return pButton == 0 && _isPressed;
-		}
-
 		public static bool GetMouseButtonDown(int pButton)
 		{
 			return pButton == 0 && _isPressed && !_wasPressed;

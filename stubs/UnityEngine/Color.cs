@@ -1,6 +1,4 @@
-// Stand-in for UnityEngine.Color (Unity 4): RGBA colour with Unity's named colours, Lerp, operators and approximate ==.
-using System.Globalization;
-
+// Stand-in for UnityEngine.Color (Unity 4): RGBA colour with Unity's named colours, Lerp and approximate ==.
 namespace UnityEngine
 {
 	public struct Color
@@ -28,13 +26,11 @@ namespace UnityEngine
 
 		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
 		public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
-		public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
 		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
 		public static Color yellow { get { return new Color(1f, 0.921568632f, 0.0156862754f, 1f); } }
 		public static Color cyan { get { return new Color(0f, 1f, 1f, 1f); } }
 		public static Color magenta { get { return new Color(1f, 0f, 1f, 1f); } }
-		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
 		public static Color grey { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
 		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
 
@@ -44,30 +40,10 @@ namespace UnityEngine
 			return new Color(pA.r + (pB.r - pA.r) * pT, pA.g + (pB.g - pA.g) * pT, pA.b + (pB.b - pA.b) * pT, pA.a + (pB.a - pA.a) * pT);
 		}
 
-		public static Color operator +(Color pA, Color pB)
-		{
-			return new Color(pA.r + pB.r, pA.g + pB.g, pA.b + pB.b, pA.a + pB.a);
-		}
-
-		public static Color operator -(Color pA, Color pB)
-		{
-			return new Color(pA.r - pB.r, pA.g - pB.g, pA.b - pB.b, pA.a - pB.a);
-		}
-
-		public static Color operator *(Color pA, Color pB)
-		{
-			return new Color(pA.r * pB.r, pA.g * pB.g, pA.b * pB.b, pA.a * pB.a);
-		}
-
-		public static Color operator *(Color pA, float pD)
-		{
-			return new Color(pA.r * pD, pA.g * pD, pA.b * pD, pA.a * pD);
-		}
-
 		public static bool operator ==(Color pA, Color pB)
 		{
-			Color d = pA - pB;
-			return d.r * d.r + d.g * d.g + d.b * d.b + d.a * d.a < 9.99999944E-11f;
+			float r = pA.r - pB.r, g = pA.g - pB.g, b = pA.b - pB.b, a = pA.a - pB.a;
+			return r * r + g * g + b * b + a * a < 9.99999944E-11f;
 		}
 
 		public static bool operator !=(Color pA, Color pB)
@@ -88,11 +64,6 @@ namespace UnityEngine
 		public override int GetHashCode()
 		{
 			return r.GetHashCode() ^ g.GetHashCode() << 2 ^ b.GetHashCode() >> 2 ^ a.GetHashCode() >> 1;
-		}
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
 		}
 	}
 }

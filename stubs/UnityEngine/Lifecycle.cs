@@ -357,7 +357,7 @@ namespace UnityEngine
 				bool native = type.Assembly == typeof(Object).Assembly;
 				foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					bool serialized = native || (field.IsPublic || field.IsDefined(typeof(SerializeField), false)) && !field.IsNotSerialized && !field.IsInitOnly;
+					bool serialized = native || (field.IsPublic || field.IsDefined(typeof(SerializeField), false)) && !field.IsInitOnly;
 					object value = field.GetValue(pSource);
 					Object reference = value as Object;
 					if (!serialized || field.DeclaringType == typeof(Component))

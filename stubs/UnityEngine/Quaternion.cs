@@ -1,6 +1,5 @@
-// Stand-in for UnityEngine.Quaternion (Unity 4): rotations with Unity's Euler order (Z, then X, then Y), LookRotation, Lerp/Slerp and approximate ==.
+// Stand-in for UnityEngine.Quaternion (Unity 4): rotations with Unity's Euler order (Z, then X, then Y), LookRotation, Lerp and approximate ==.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -84,11 +83,6 @@ namespace UnityEngine
 			return new Quaternion(axis.x * sin, axis.y * sin, axis.z * sin, (float)Math.Cos(half));
 		}
 
-		public static Quaternion LookRotation(Vector3 pForward)
-		{
-			return LookRotation(pForward, Vector3.up);
-		}
-
 		public static Quaternion LookRotation(Vector3 pForward, Vector3 pUp)
 		{
 			Vector3 forward = pForward.normalized;
@@ -153,11 +147,6 @@ namespace UnityEngine
 			return pA.x * pB.x + pA.y * pB.y + pA.z * pB.z + pA.w * pB.w;
 		}
 
-		public static float Angle(Quaternion pA, Quaternion pB)
-		{
-			return (float)Math.Acos(Math.Min(Math.Abs(Dot(pA, pB)), 1f)) * 2f * Mathf.Rad2Deg;
-		}
-
 		public static Quaternion Lerp(Quaternion pFrom, Quaternion pTo, float pT)
 		{
 			pT = Mathf.Clamp01(pT);
@@ -166,26 +155,6 @@ namespace UnityEngine
 				pTo = new Quaternion(-pTo.x, -pTo.y, -pTo.z, -pTo.w);
 			}
 			return Normalize(new Quaternion(pFrom.x + (pTo.x - pFrom.x) * pT, pFrom.y + (pTo.y - pFrom.y) * pT, pFrom.z + (pTo.z - pFrom.z) * pT, pFrom.w + (pTo.w - pFrom.w) * pT));
-		}
-
-		public static Quaternion Slerp(Quaternion pFrom, Quaternion pTo, float pT)
-		{
-			pT = Mathf.Clamp01(pT);
-			float dot = Dot(pFrom, pTo);
-			if (dot < 0f)
-			{
-				pTo = new Quaternion(-pTo.x, -pTo.y, -pTo.z, -pTo.w);
-				dot = -dot;
-			}
-			if (dot > 0.9995f)
-			{
-				return Lerp(pFrom, pTo, pT);
-			}
-			double angle = Math.Acos(dot);
-			double sin = Math.Sin(angle);
-			float a = (float)(Math.Sin((1.0 - pT) * angle) / sin);
-			float b = (float)(Math.Sin(pT * angle) / sin);
-			return new Quaternion(pFrom.x * a + pTo.x * b, pFrom.y * a + pTo.y * b, pFrom.z * a + pTo.z * b, pFrom.w * a + pTo.w * b);
 		}
 
 		public static Quaternion operator *(Quaternion pA, Quaternion pB)
@@ -227,11 +196,6 @@ namespace UnityEngine
 		public override int GetHashCode()
 		{
 			return x.GetHashCode() ^ y.GetHashCode() << 2 ^ z.GetHashCode() >> 2 ^ w.GetHashCode() >> 1;
-		}
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
 		}
 	}
 }

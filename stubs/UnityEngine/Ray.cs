@@ -15,23 +15,16 @@ namespace UnityEngine
 		public Vector3 origin
 		{
 			get { return _origin; }
-			set { _origin = value; }
 		}
 
 		public Vector3 direction
 		{
 			get { return _direction; }
-			set { _direction = value.normalized; }
 		}
 
 		public Vector3 GetPoint(float pDistance)
 		{
 			return _origin + _direction * pDistance;
-		}
-
-		public override string ToString()
-		{
-			return "Origin: " + _origin + ", Dir: " + _direction;
 		}
 	}
 }

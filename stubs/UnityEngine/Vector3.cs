@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Vector3 (Unity 4): 3D vector with Unity's operators, approximate ==, Lerp/Slerp and helpers.
+// Stand-in for UnityEngine.Vector3 (Unity 4): 3D vector with Unity's operators, approximate ==, Lerp and Slerp.
 using System;
 using System.Globalization;
 
@@ -17,19 +17,11 @@ namespace UnityEngine
 			z = pZ;
 		}
 
-		public Vector3(float pX, float pY)
-		{
-			x = pX;
-			y = pY;
-			z = 0f;
-		}
-
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
 		public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
 		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
-		public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
 		public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
 		public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
 
@@ -43,11 +35,6 @@ namespace UnityEngine
 				float mag = magnitude;
 				return mag > 1E-05f ? this / mag : zero;
 			}
-		}
-
-		public void Normalize()
-		{
-			this = normalized;
 		}
 
 		public static float Dot(Vector3 pA, Vector3 pB)
@@ -107,26 +94,6 @@ namespace UnityEngine
 		public static Vector3 Scale(Vector3 pA, Vector3 pB)
 		{
 			return new Vector3(pA.x * pB.x, pA.y * pB.y, pA.z * pB.z);
-		}
-
-		public static Vector3 Min(Vector3 pA, Vector3 pB)
-		{
-			return new Vector3(Math.Min(pA.x, pB.x), Math.Min(pA.y, pB.y), Math.Min(pA.z, pB.z));
-		}
-
-		public static Vector3 Max(Vector3 pA, Vector3 pB)
-		{
-			return new Vector3(Math.Max(pA.x, pB.x), Math.Max(pA.y, pB.y), Math.Max(pA.z, pB.z));
-		}
-
-		public static float Angle(Vector3 pFrom, Vector3 pTo)
-		{
-			return (float)Math.Acos(Mathf.Clamp(Dot(pFrom.normalized, pTo.normalized), -1f, 1f)) * Mathf.Rad2Deg;
-		}
-
-		public static Vector3 Project(Vector3 pVector, Vector3 pOnNormal)
-		{
-			return pOnNormal * Dot(pVector, pOnNormal) / Dot(pOnNormal, pOnNormal);
 		}
 
 		public static Vector3 operator +(Vector3 pA, Vector3 pB)
