@@ -352,18 +352,17 @@ namespace UnityEngine
 
 		private static void CopyFields(Object pSource, Object pCopy, Dictionary<Object, Object> pMap)
 		{
-			for (Type type = pSource.GetType(); type != typeof(Component) && type != typeof(MonoBehaviour); type = type.BaseType)
+			for (Type type = pSource.GetType(); type != typeof(Component); type = type.BaseType)
 			{
 				bool native = type.Assembly == typeof(Object).Assembly;
 				foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					bool serialized = native || (field.IsPublic || field.IsDefined(typeof(SerializeField), false)) && !field.IsInitOnly;
-					object value = field.GetValue(pSource);
-					Object reference = value as Object;
-					if (!serialized || field.DeclaringType == typeof(Component))
+					if (!native && (!field.IsPublic && !field.IsDefined(typeof(SerializeField), false) || field.IsInitOnly))
 					{
 						continue;
 					}
+					object value = field.GetValue(pSource);
+					Object reference = value as Object;
 					if (reference != null && pMap.ContainsKey(reference))
 					{
 						field.SetValue(pCopy, pMap[reference]);
