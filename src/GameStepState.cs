@@ -4,7 +4,7 @@ using RenvaTra.ChainReaction;
 public class GameStepState : GameBaseState
 {
 	private ChainReaction _chain = new ChainReaction();
-	private bool _chainDone;
+	private bool _chainDone = true;
 	private IEnumerator _step;
 
 	public override void Begin()
@@ -14,11 +14,17 @@ public class GameStepState : GameBaseState
 		_step = Step();
 	}
 
+	// runs what is queued on the chain; the step goes on once all of it is done
 	public override void Update()
 	{
 		session.CheckForFutureInput();
 
-		_step.MoveNext();
+		_chain.Update();
+
+		if (_chainDone)
+		{
+			_step.MoveNext();
+		}
 	}
 
 	private IEnumerator Step()
@@ -34,11 +40,7 @@ public class GameStepState : GameBaseState
 					_chain.Add((IChainReactionEvent)playerStep.Current);
 				}
 
-				IEnumerator run = RunChain();
-				while (run.MoveNext())
-				{
-					yield return null;
-				}
+				yield return WaitForChain();
 			}
 		}
 
@@ -47,11 +49,7 @@ public class GameStepState : GameBaseState
 			opponent.Step(null);
 			opponent.EnumerableStep(_chain);
 
-			IEnumerator run = RunChain();
-			while (run.MoveNext())
-			{
-				yield return null;
-			}
+			yield return WaitForChain();
 		}
 
 		Player controller = session.GetPlayerWithBall();
@@ -70,8 +68,8 @@ public class GameStepState : GameBaseState
 		ChangeState(new GameInteractState());
 	}
 
-	// waits a frame, then runs the chain until all of it is done
-	private IEnumerator RunChain()
+	// marks the end of what is queued, so that the step waits until the chain has run it
+	private object WaitForChain()
 	{
 		_chainDone = false;
 		_chain.AddAction(() =>
@@ -79,10 +77,6 @@ public class GameStepState : GameBaseState
 			_chainDone = true;
 		});
 
-		while (!_chainDone)
-		{
-			yield return null;
-			_chain.Update();
-		}
+		return null;
 	}
 }
