@@ -145,7 +145,7 @@ public static class Scenes
 	private static void Arena()
 	{
 		Arena arena = Make("Arena", null, Vector3.zero).AddComponent<Arena>();
-		arena.defaultTeam = PRDatabase<TeamSettings>("bra");
+		arena.defaultTeam = RenvaTra.ProgrammableResource.PRDatabase.GetFirstAttribute<TeamSettings>(p => p.name == "bra");
 		arena.GUIPlayers = Make("Display Players", arena.transform, new Vector3(0, 0, -12));
 		Make("Display Player", arena.GUIPlayers.transform, Vector3.zero).AddComponent<Animator>();
 
@@ -170,11 +170,6 @@ public static class Scenes
 		GameObject board = Make("Ad Board", null, new Vector3(6, 1, 20));
 		board.AddComponent<Renderer>().materials = new[] { new Material(string.Empty) };
 		board.AddComponent<AnimatedUVs>();
-	}
-
-	private static T PRDatabase<T>(string pName) where T : RenvaTra.ProgrammableResource.PRScriptableObject
-	{
-		return RenvaTra.ProgrammableResource.PRDatabase.GetFirstAttribute<T>(p => p.name == pName);
 	}
 
 	// A level: a 3 x 3 grid, nodes six units apart, the goal to the right.

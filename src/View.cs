@@ -52,7 +52,6 @@ public abstract class View : ValidatableGUIElement
 	public void TransitionIn(Action pOnComplete)
 	{
 		gameObject.SetActive(true);
-		Validate();
 		OnViewEnabled();
 		Play(State.SHOWING, pOnComplete);
 	}

@@ -86,10 +86,7 @@ namespace UnityEngine
 		{
 			foreach (AsyncOperation operation in _loads.FindAll(p => p._now))
 			{
-				_loads.Remove(operation);
-				operation._load();
-				operation.progress = 1;
-				operation.isDone = true;
+				Finish(operation);
 			}
 			if (_loads.Count == 0)
 			{
@@ -102,11 +99,16 @@ namespace UnityEngine
 			}
 			else if (head.allowSceneActivation)
 			{
-				_loads.RemoveAt(0);
-				head._load();
-				head.progress = 1;
-				head.isDone = true;
+				Finish(head);
 			}
+		}
+
+		private static void Finish(AsyncOperation pOperation)
+		{
+			_loads.Remove(pOperation);
+			pOperation._load();
+			pOperation.progress = 1;
+			pOperation.isDone = true;
 		}
 
 		public static void OpenURL(string pUrl)
