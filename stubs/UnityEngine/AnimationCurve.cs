@@ -17,11 +17,6 @@ namespace UnityEngine
 	{
 		private Keyframe[] _keys;
 
-		public AnimationCurve()
-		{
-			_keys = new Keyframe[0];
-		}
-
 		internal AnimationCurve(params Keyframe[] pKeys)
 		{
 			_keys = pKeys;

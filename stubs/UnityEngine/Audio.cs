@@ -75,7 +75,7 @@ namespace UnityEngine
 
 	public sealed class ParticleSystem : Component
 	{
-		public float duration { get; set; } = 5f;
+		public float duration { get; } = 5f;
 		public float time { get; set; }
 		public float playbackSpeed { get; set; } = 1f;
 		public bool isPlaying { get; private set; }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Camera (Unity 4): a perspective camera on its transform; Camera.main is the first enabled one.
+// Stand-in for UnityEngine.Camera (Unity 4): a perspective camera on its transform; Camera.main is the first one found.
 namespace UnityEngine
 {
 	public sealed class Camera : Behaviour

@@ -28,11 +28,6 @@ namespace UnityEngine
 			set { _gameObject.name = value; }
 		}
 
-		public Component GetComponent(Type pType)
-		{
-			return _gameObject.GetComponent(pType);
-		}
-
 		public T GetComponent<T>() where T : Component
 		{
 			return _gameObject.GetComponent<T>();

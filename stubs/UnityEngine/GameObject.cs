@@ -13,10 +13,6 @@ namespace UnityEngine
 
 		public int layer { get; set; }
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string pName)
 		{
 			name = pName;

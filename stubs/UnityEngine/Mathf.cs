@@ -8,14 +8,11 @@ namespace UnityEngine
 		public const float PI = 3.14159274f;
 		public const float Infinity = float.PositiveInfinity;
 		public const float Deg2Rad = 0.0174532924f;
-		public const float Rad2Deg = 57.29578f;
 
 		public static float Sin(float pF) { return (float)Math.Sin(pF); }
-		public static float Cos(float pF) { return (float)Math.Cos(pF); }
 		public static float Tan(float pF) { return (float)Math.Tan(pF); }
 		public static float Sqrt(float pF) { return (float)Math.Sqrt(pF); }
 		public static float Abs(float pF) { return Math.Abs(pF); }
-		public static int Abs(int pValue) { return Math.Abs(pValue); }
 		public static float Floor(float pF) { return (float)Math.Floor(pF); }
 
 		public static float Min(float pA, float pB) { return pA < pB ? pA : pB; }
@@ -41,15 +38,6 @@ namespace UnityEngine
 		}
 
 		public static float Clamp(float pValue, float pMin, float pMax)
-		{
-			if (pValue < pMin)
-			{
-				return pMin;
-			}
-			return pValue > pMax ? pMax : pValue;
-		}
-
-		public static int Clamp(int pValue, int pMin, int pMax)
 		{
 			if (pValue < pMin)
 			{

@@ -1,6 +1,6 @@
-// Stand-in for Unity 4's physics queries: Physics.Raycast against enabled Box and Sphere colliders with layer masks
+// Stand-in for Unity 4's physics queries: Physics.Raycast against Box and Sphere colliders with layer masks
 // (a ray that starts inside a collider does not hit it), LayerMask, the collider and rigidbody components.
-// There is no simulation: a Rigidbody keeps what it is given.
+// There is no simulation: a Rigidbody keeps the velocity it is given.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -8,7 +8,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
 		public Collider collider { get; internal set; }
 	}
 
@@ -49,10 +48,10 @@ namespace UnityEngine
 			foreach (Collider collider in Object.FindObjectsOfType<Collider>())
 			{
 				float distance;
-				if (collider.enabled && (pLayerMask & (1 << collider.gameObject.layer)) != 0 && collider.Intersect(pRay, out distance) && distance <= nearest)
+				if ((pLayerMask & (1 << collider.gameObject.layer)) != 0 && collider.Intersect(pRay, out distance) && distance <= nearest)
 				{
 					nearest = distance;
-					pHit = new RaycastHit { point = pRay.GetPoint(distance), distance = distance, collider = collider };
+					pHit = new RaycastHit { point = pRay.GetPoint(distance), collider = collider };
 				}
 			}
 			return pHit.collider != null;
@@ -61,7 +60,6 @@ namespace UnityEngine
 
 	public abstract class Collider : Component
 	{
-		public bool enabled { get; set; } = true;
 		public bool isTrigger { get; set; }
 
 		internal abstract bool Intersect(Ray pRay, out float pDistance);
@@ -104,14 +102,13 @@ namespace UnityEngine
 
 	public sealed class SphereCollider : Collider
 	{
-		public Vector3 center { get; set; }
 		public float radius { get; set; } = 0.5f;
 
 		internal override bool Intersect(Ray pRay, out float pDistance)
 		{
 			Vector3 scale = transform.lossyScale;
 			float r = radius * Mathf.Max(Mathf.Abs(scale.x), Mathf.Abs(scale.y), Mathf.Abs(scale.z));
-			Vector3 offset = pRay.origin - transform.TransformPoint(center);
+			Vector3 offset = pRay.origin - transform.position;
 			float b = Vector3.Dot(offset, pRay.direction);
 			float c = offset.sqrMagnitude - r * r;
 			pDistance = -b - Mathf.Sqrt(Mathf.Max(0, b * b - c));
@@ -131,16 +128,14 @@ namespace UnityEngine
 	{
 		public bool useGravity { get; set; } = true;
 		public Vector3 velocity { get; set; }
-		public Vector3 angularVelocity { get; set; }
 
 		public void AddTorque(Vector3 pTorque)
 		{
-			angularVelocity += pTorque;
 		}
 	}
 
 	public class Collision
 	{
-		public Vector3 relativeVelocity { get; internal set; }
+		public Vector3 relativeVelocity { get; }
 	}
 }

@@ -47,10 +47,6 @@ namespace UnityEngine
 				}
 				return new Vector3(WrapDegrees(ex), WrapDegrees(ey), WrapDegrees(ez));
 			}
-			set
-			{
-				this = Euler(value);
-			}
 		}
 
 		private static float WrapDegrees(double pRadians)

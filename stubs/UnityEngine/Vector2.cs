@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Vector2 (Unity 4): 2D vector with Unity's operators and Vector3 conversions.
+// Stand-in for UnityEngine.Vector2 (Unity 4): 2D vector with Unity's operators and the conversion from Vector3.
 namespace UnityEngine
 {
 	public struct Vector2
@@ -26,11 +26,6 @@ namespace UnityEngine
 			return new Vector2(pA.x + pB.x, pA.y + pB.y);
 		}
 
-		public static Vector2 operator -(Vector2 pA, Vector2 pB)
-		{
-			return new Vector2(pA.x - pB.x, pA.y - pB.y);
-		}
-
 		public static Vector2 operator *(Vector2 pA, float pD)
 		{
 			return new Vector2(pA.x * pD, pA.y * pD);
@@ -39,11 +34,6 @@ namespace UnityEngine
 		public static implicit operator Vector2(Vector3 pV)
 		{
 			return new Vector2(pV.x, pV.y);
-		}
-
-		public static implicit operator Vector3(Vector2 pV)
-		{
-			return new Vector3(pV.x, pV.y, 0f);
 		}
 	}
 }

@@ -116,11 +116,6 @@ namespace UnityEngine
 			return new Vector3(pA.x * pD, pA.y * pD, pA.z * pD);
 		}
 
-		public static Vector3 operator *(float pD, Vector3 pA)
-		{
-			return new Vector3(pA.x * pD, pA.y * pD, pA.z * pD);
-		}
-
 		public static Vector3 operator /(Vector3 pA, float pD)
 		{
 			return new Vector3(pA.x / pD, pA.y / pD, pA.z / pD);

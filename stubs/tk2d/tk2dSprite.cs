@@ -1,6 +1,6 @@
 // Stand-ins for 2D Toolkit's sprites: tk2dSpriteCollectionData (named sprite definitions), tk2dBaseSprite / tk2dSprite
 // (the sprite shown, its colour and scale; nothing is drawn) and tk2dTextMesh (its text and colour). The namespace
-// tk2dRuntime.TileMap is here because four views import it; they use nothing from it.
+// tk2dRuntime.TileMap is here because six views import it; they use nothing from it.
 using UnityEngine;
 
 public class tk2dSpriteDefinition
