@@ -22,7 +22,7 @@ public static class Assets
 		TeamMaterials materials = Asset<TeamMaterials>("TeamMaterials");
 		materials.homeTeam = new Material(string.Empty);
 		materials.awayTeam = new Material(string.Empty);
-		Asset<ActionSettings>("ActionSettings");
+		ActionSettings actions = Asset<ActionSettings>("ActionSettings");
 		foreach (string sound in new[] { "Click", "Cheering", "Audience", "Referee", "RefereeGoal", "Tackle", "ShortPass", "LongPass", "Shoot", "Move", "MoveWithBall" })
 		{
 			Asset<AudioSetting>(sound).Clips = new[] { AudioClip.Create(sound, 44100, 2, 44100, false, false) };
@@ -30,7 +30,9 @@ public static class Assets
 		Asset<AudioSetting>("Music Loop").Clips = new[] { AudioClip.Create("Music", 44100 * 60, 2, 44100, false, false), AudioClip.Create("Winning", 44100 * 20, 2, 44100, false, false) };
 
 		Pool<BallAppearancePool, BallAppearance>(Prefab<BallAppearance>("Ball", "Ball-Shadow", "Ball-Mesh"));
-		Pool<PlayerAppearancePool, PlayerAppearance>(Prefab<PlayerAppearance>("Player"));
+		PlayerAppearance player = Prefab<PlayerAppearance>("Player");
+		Engine.AddAnimationEvent(player.GetComponent<Animator>(), AvatarEvents.SHOOT, actions.animationShootDelay, "ExecuteAnimationCallback");
+		Pool<PlayerAppearancePool, PlayerAppearance>(player);
 		Pool<OpponentAppearancePool, OpponentAppearance>(Prefab<OpponentAppearance>("Opponent"));
 		Pool<GoalkeeperAppearancePool, GoalkeeperAppearance>(Prefab<GoalkeeperAppearance>("Goalkeeper"));
 		Pool<InteractionArrowPool, InteractionArrow>(Prefab<InteractionArrow>("Arrow", "Move", "ShortPass", "LongPass"));

@@ -9,31 +9,22 @@ public class GameScoreState : GameBaseState
 		Player shooter = session.GetPlayerWithBall();
 		shooter.action = PlayerBase.State.SHOOT;
 
-		_shot = Shoot(shooter);
+		// the shooter's animation event kicks the ball, then the goalkeeper dives and the goal counts
+		shooter.OnBallShot = () =>
+		{
+			session.goalkeeper.action = PlayerBase.State.SHOOT;
+			session.goalkeeper.Step(null);
+
+			session.OnGameScore();
+
+			ChangeState(new GameOverState());
+		};
+
+		_shot = shooter.EnumerableStep();
 	}
 
 	public override void Update()
 	{
 		_shot.MoveNext();
-	}
-
-	private IEnumerator Shoot(Player pShooter)
-	{
-		IEnumerator step = pShooter.EnumerableStep();
-
-		while (step.MoveNext())
-		{
-			yield return null;
-		}
-
-		// no animation event calls the shooter back here: kick the ball as his OnGoal would
-		session.ball.Step(null);
-
-		session.goalkeeper.action = PlayerBase.State.SHOOT;
-		session.goalkeeper.Step(null);
-
-		session.OnGameScore();
-
-		ChangeState(new GameOverState());
 	}
 }

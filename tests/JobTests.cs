@@ -68,7 +68,7 @@ public class JobTests
 	[Fact]
 	public void J6_AShotFromTheShootNodeScoresAndEndsTheMatch()
 	{
-		string[] shows = Host.Run(null, Host.LEVEL_1 + ";click Team1;wait 3;" + Host.WIN_1.Replace("B3;wait 6", "B3;wait 1") + ";show;wait 5;show");
+		string[] shows = Host.Run(null, Host.LEVEL_1 + ";click Team1;wait 3;" + Host.WIN_1.Replace("B3;wait 6", "B3;wait 2") + ";show;wait 4;show");
 		Assert.StartsWith("view MatchHUDView\n  Score: 1-0\n", shows[1]);
 		Assert.StartsWith("view MatchEndView\n", shows[2]);
 		Assert.Contains("  Star/Result: 1-0\n", shows[2]);

@@ -1,5 +1,7 @@
 // Stand-ins for Unity 4's animation types: Animation holds named blank clips (a length, no curves) — Play runs for the
-// clip's length, then isPlaying is false; Sample has nothing to apply. Animator records the triggers it is set.
+// clip's length, then isPlaying is false; Sample has nothing to apply. Animator.SetTrigger starts the trigger's clip:
+// once each of that clip's animation events is due, its method is sent to the behaviours on the Animator's object.
+// The events are asset data (the host declares them through Engine), shared by the copies Instantiate makes.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -109,13 +111,38 @@ namespace UnityEngine
 		}
 	}
 
+	// The animator controller asset: the animation events of each trigger's clip, seconds into the clip.
+	internal sealed class AnimatorController : Object
+	{
+		internal List<(string trigger, float time, string method)> _events = new List<(string, float, string)>();
+	}
+
 	public sealed class Animator : Behaviour
 	{
-		internal List<string> _triggers = new List<string>();
+		internal AnimatorController _controller = new AnimatorController();
+		private List<(float time, string method)> _pending = new List<(float, string)>();
 
 		public void SetTrigger(string pName)
 		{
-			_triggers.Add(pName);
+			_pending.Clear();
+			foreach ((string trigger, float time, string method) in _controller._events)
+			{
+				if (trigger == pName)
+				{
+					_pending.Add((Time.time + time, method));
+				}
+			}
+		}
+
+		private void Update()
+		{
+			foreach ((float time, string method) due in _pending.ToArray())
+			{
+				if (Time.time >= due.time && _pending.Remove(due))
+				{
+					Lifecycle.SendToObject(gameObject, due.method);
+				}
+			}
 		}
 	}
 }

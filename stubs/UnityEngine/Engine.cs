@@ -24,6 +24,12 @@ namespace UnityEngine
 			return new AnimationClip { name = pName, _length = pLength };
 		}
 
+		// An animation event of pAnimator's asset: pMethod is sent to its object pTime seconds into pTrigger's clip.
+		public static void AddAnimationEvent(Animator pAnimator, string pTrigger, float pTime, string pMethod)
+		{
+			pAnimator._controller._events.Add((pTrigger, pTime, pMethod));
+		}
+
 		// The pointer and its left button for the next frame.
 		public static void SetMouse(Vector3 pPosition, bool pPressed)
 		{

@@ -234,12 +234,18 @@ namespace UnityEngine
 			}
 			if (pTarget != null)
 			{
-				foreach (Component component in pTarget._components.ToArray())
-				{
-					Send(component, pMessage);
-				}
+				SendToObject(pTarget, pMessage);
 			}
 			return pTarget;
+		}
+
+		// Sends pMessage to every script on pTarget.
+		internal static void SendToObject(GameObject pTarget, string pMessage)
+		{
+			foreach (Component component in pTarget._components.ToArray())
+			{
+				Send(component, pMessage);
+			}
 		}
 
 		internal static void Frame()
