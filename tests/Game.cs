@@ -6,8 +6,8 @@ using Object = UnityEngine.Object;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The game in this test process, booted once as one Unity start: example/'s assets and scenes, scene 0, frames until
-// the Home view shows. What it logs is kept to check that it logs no error.
+// The game in this test process, booted once as one Unity start on an empty PlayerPrefs folder: example/'s assets and
+// scenes, scene 0, frames until the Home view shows. What it logs is kept to check that it logs no error.
 public static class Game
 {
 	public const float FRAME = 1f / 30f;
@@ -17,6 +17,7 @@ public static class Game
 	static Game()
 	{
 		Console.SetOut(_log);
+		Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Directory.CreateTempSubdirectory().FullName);
 		Assets.Register();
 		Scenes.Register();
 		Application.LoadLevel(0);

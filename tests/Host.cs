@@ -11,11 +11,13 @@ public static class Host
 	public const string LEVEL_1 = HOME + ";click Button Play;wait 3;click LevelRow-1/LevelButton-1;wait 2";
 	public const string WIN_1 = "drag Player onto A1;wait 2;drag Player onto A2;wait 2;drag Player onto A3;wait 2;drag Player onto B3;wait 6";
 
-	// Starts the host on pScene (null: scene 0) with the commands (';' between them); returns its output cut at each
-	// `show`: [0] is what came before the first, [n] what the n-th show printed and what followed it.
-	public static string[] Run(string pScene, string pCommands)
+	// Starts the host on pScene (null: scene 0) with the commands (';' between them) and its PlayerPrefs in pFolder (null:
+	// a new empty one); returns its output cut at each `show`: [0] is what came before the first, [n] what the n-th show
+	// printed and what followed it.
+	public static string[] Run(string pScene, string pCommands, string pFolder = null)
 	{
 		ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true };
+		start.Environment["XDG_CONFIG_HOME"] = pFolder ?? Directory.CreateTempSubdirectory().FullName;
 		start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Example.dll"));
 		if (pScene != null)
 		{

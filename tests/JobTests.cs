@@ -1,3 +1,4 @@
+using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -100,14 +101,17 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J9_MatchEndSavesTheBestMovesAndShowsResultMovesStarAndTeams()
+	public void J9_MatchEndSavesTheBestMovesAndShowsResultMovesStarAndTeamsAlsoAfterARestart()
 	{
-		string[] shows = Host.Run(null, Host.LEVEL_1 + ";click Team1;wait 3;" + Host.WIN_1 + ";show;click Button Replay;wait 4;" + MOVES_6 + ";show;escape;wait 3;show");
+		string folder = Directory.CreateTempSubdirectory().FullName;
+		string[] shows = Host.Run(null, Host.LEVEL_1 + ";click Team1;wait 3;" + Host.WIN_1 + ";show;click Button Replay;wait 4;" + MOVES_6 + ";show;escape;wait 3;show", folder);
 		Assert.EndsWith(SAVED_1, shows[0]);
 		Assert.StartsWith("view MatchEndView\n  Button Music/Text: Anthem\n  Star\n  Star/Result: 1-0\n  Star/Moves: 4 moves\n  Star/Level: Level 1\n  Team1: Brazil\n  Flags/Flag Sprite: bra\n  Team2: Croatia\n  Flags/Flag Sprite: cro\n", shows[1]);
 		Assert.EndsWith(SAVED_1, shows[1]);
 		Assert.StartsWith("view MatchEndView\n  Button Music/Text: Anthem\n  Star/Result: 1-0\n  Star/Moves: 6 moves\n", shows[2]);
 		Assert.StartsWith("view SelectLevelView\n  1: Star BG\n  2: Orange BG\n  3: Gray BG\n", shows[3]);
+		string[] restart = Host.Run(null, Host.HOME + ";click Button Play;wait 3;show", folder);
+		Assert.StartsWith("view SelectLevelView\n  1: Star BG\n  2: Orange BG\n", restart[1]);
 	}
 
 	[Fact]

@@ -1,7 +1,10 @@
-// Stand-ins for UnityEngine.Time, Input, KeyCode, Debug, Screen, PlayerPrefs (in memory) and the attributes the
-// scripts carry (Unity 4). The host sets Time.deltaTime and the input through Engine.
+// Stand-ins for UnityEngine.Time, Input, KeyCode, Debug, Screen, PlayerPrefs (kept between runs in one JSON file in the
+// user's application-data folder) and the attributes the scripts carry (Unity 4). The host sets Time.deltaTime and the
+// input through Engine.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -76,17 +79,36 @@ namespace UnityEngine
 
 	public static class PlayerPrefs
 	{
-		private static Dictionary<string, string> _strings = new Dictionary<string, string>();
+		private static Dictionary<string, string> _strings;
+
+		private static string path
+		{
+			get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create), "WorldCup2014.PlayerPrefs.json"); }
+		}
+
+		// read from the file on first use
+		private static Dictionary<string, string> strings
+		{
+			get
+			{
+				if (_strings == null)
+				{
+					_strings = File.Exists(path) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(path)) : new Dictionary<string, string>();
+				}
+				return _strings;
+			}
+		}
 
 		public static void SetString(string pKey, string pValue)
 		{
-			_strings[pKey] = pValue;
+			strings[pKey] = pValue;
+			File.WriteAllText(path, JsonSerializer.Serialize(_strings));
 		}
 
 		public static string GetString(string pKey, string pDefaultValue)
 		{
 			string value;
-			return _strings.TryGetValue(pKey, out value) ? value : pDefaultValue;
+			return strings.TryGetValue(pKey, out value) ? value : pDefaultValue;
 		}
 	}
 
