@@ -41,8 +41,13 @@ public static class Program
 					Engine.Step(FRAME);
 					break;
 				case "wait":
-					Wait(float.Parse(argument, System.Globalization.CultureInfo.InvariantCulture));
-					break;
+					float seconds;
+					if (float.TryParse(argument, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds))
+					{
+						Wait(seconds);
+						break;
+					}
+					goto default;
 				case "show":
 					Show();
 					break;

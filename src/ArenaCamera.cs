@@ -129,7 +129,7 @@ public class ArenaCamera : MonoBehaviour
             if (_aligning)
             {
                 _time += Time.deltaTime / focusTransitionDuration;
-                Mathf.Clamp01(_time);
+                _time = Mathf.Clamp01(_time);
 
                 _poi.CenterPoint = Vector3.Lerp(_poi.CenterPoint, _alignCenterPoint, Mathfx.Hermite(0, 1, _time));
 
@@ -158,7 +158,7 @@ public class ArenaCamera : MonoBehaviour
                     }
                     else if(newPosition.x > _poi.MaxCameraRotatePoint.x)
                     {
-                        newPosition.x = 19;
+                        newPosition.x = _poi.MaxCameraRotatePoint.x;
                     }
 
                     if(newPosition.z < _poi.MinCameraRotatePoint.z)
@@ -212,7 +212,7 @@ public class ArenaCamera : MonoBehaviour
             else if (camera.WorldToViewportPoint (ball.transform.position).x < 0.1)
             {
                 float coe = -(1 - camera.WorldToViewportPoint (ball.transform.position).x);
-                _alignCenterPoint *= coe;
+                _alignCenterPoint = _poi.CenterPoint * coe;
 
                 if (_alignCenterPoint.x >= _poi.MaxCameraRotatePoint.x)
                 {

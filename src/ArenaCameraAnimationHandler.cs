@@ -98,6 +98,8 @@ public class ArenaCameraAnimationHandler
         	_animation.Rewind();
         }
         _time = 0;
+        _prevAnimationPlay = false;
+        _onAnimationComplete = null;
 
         _activeAnimationType = AnimationType.Automatic;
     }
@@ -115,6 +117,7 @@ public class ArenaCameraAnimationHandler
         _animation.Rewind();
 
         _onAnimationComplete = onComplete;
+        _prevAnimationPlay = true;
     }
 
     public void AnimateToClipEnd(string clip, System.Action onComplete)

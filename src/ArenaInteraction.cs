@@ -61,10 +61,10 @@ public class ArenaInteraction : MonoBehaviour
 				_prevMousePosition = Input.mousePosition;
 				_prevMouseWorldPosition = camera.ScreenToWorldPoint(Input.mousePosition);
 				_touch = false;
-				_firstTouch = false;
 			}
 			else
 			{
+				_firstTouch = false;
 				MouseDelta = _prevMousePosition - Input.mousePosition;
             	MouseWorldDelta = _prevMouseWorldPosition - camera.ScreenToWorldPoint(Input.mousePosition);
 				_prevMousePosition = Input.mousePosition;

@@ -72,7 +72,7 @@ public static class GameAudio
                 Audience( .3f, 2 );
                 break;
             case VolumeState.MAX:
-                Audience( .3f, 2 );
+                Audience( 1, 2 );
                 break;
         }
     }

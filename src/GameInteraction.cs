@@ -71,8 +71,8 @@ public class GameInteraction
 
     void DrawArrow (Vector3 pFrom, Vector3 pTo)
     {
-        _arrow.transform.LookAt(pTo);
         _arrow.transform.position = pFrom;
+        _arrow.transform.LookAt(pTo);
         _arrow.transform.localScale = new Vector3(1, 1, (Vector3.Distance(pTo, pFrom) / GameSettings.gridDistance));
     }
 

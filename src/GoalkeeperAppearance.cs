@@ -15,7 +15,7 @@ public class GoalkeeperAppearance:PVMonobehaviour {
 	}
 	
 	public void TriggerRandomEvent(params string[] pEvents) {
-		Trigger(pEvents[0]);
+		Trigger(pEvents[Random.Range(0, pEvents.Length)]);
 	}
 	
 	public void TriggerEvent (string pEvent, System.Action pCallback = null) {

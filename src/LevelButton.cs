@@ -28,7 +28,7 @@ public class LevelButton : SimpleButton
 
 	private void SetSpriteEnabled(tk2dSprite pSprite, bool pEnabled)
 	{
-		if (pSprite.gameObject.activeInHierarchy != pEnabled)
+		if (pSprite.gameObject.activeSelf != pEnabled)
 		{
 			pSprite.gameObject.SetActive(pEnabled);
 		}

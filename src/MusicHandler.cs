@@ -183,7 +183,7 @@ public static class MusicHandler
                     if (_playingState != State)
                     {
                         _playingState = State;
-                        _currentInterval = StateToInterval(State);
+                        _currentInterval = StateToInterval(State) ?? _currentInterval;
                     }
 
                     _source.timeSamples = _currentInterval.SampleStartTime;

@@ -18,7 +18,7 @@ public class PlayerAppearance:PVMonobehaviour {
 	}
 	
 	public void TriggerRandomEvent(params string[] pEvents) {
-		Trigger(pEvents[0]);
+		Trigger(pEvents[Random.Range(0, pEvents.Length)]);
 	}
 	
 	public void TriggerEvent (string pEvent, System.Action pCallback = null) {
@@ -31,9 +31,10 @@ public class PlayerAppearance:PVMonobehaviour {
 	}
 	
 	public void ExecuteAnimationCallback() {
-		if (_animationCallback != null) {
-			_animationCallback();
-		}
+		System.Action callback = _animationCallback;
 		_animationCallback = null;
+		if (callback != null) {
+			callback();
+		}
 	}
 }

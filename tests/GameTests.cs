@@ -19,6 +19,7 @@ public class GameTests
 		Game.Run(Math.Max(0, 18 - Time.time));
 		AudioSource music = Source("Music");
 		Assert.True(music.isPlaying && music.loop && Source("Winning").isPlaying);
+		Object.FindObjectOfType<MusicHandlerInstance>().Music.QueueState(MusicHandler.MusicState.Winning);
 		float low = float.MaxValue, high = 0;
 		for (int i = 0; i < 1200; i++)
 		{
@@ -32,9 +33,9 @@ public class GameTests
 		GameAudio.AudienceState(GameAudio.VolumeState.MAX);
 		AudioSource audience = Source("Audience");
 		Game.Run(1);
-		Assert.InRange(audience.volume, 0.1f, 0.2f);
+		Assert.InRange(audience.volume, 0.4f, 0.6f);
 		Game.Run(1.1f);
-		Assert.Equal(0.3f, audience.volume);
+		Assert.Equal(1f, audience.volume);
 		GameAudio.AudienceState(GameAudio.VolumeState.OFF);
 		Game.Run(2.1f);
 		Assert.Equal(0f, audience.volume);

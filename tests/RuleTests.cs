@@ -193,7 +193,7 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void ArenaCamera_PointsOfInterestBoundTheViewAndTransitionsCallBackAfterTheirClip()
+	public void ArenaCamera_PointsOfInterestBoundTheViewTransitionsCallBackAndTheFieldKeepsItsFirstTouchForTheFrame()
 	{
 		ArenaCameraPOI poi = new ArenaCameraPOI();
 		poi.CalculatePOI(new[] { Node("A1", 0, 6), Node("B3", 12, 0), Node("C1", 0, -6), Node("C2", 6, -6) }, null);
@@ -215,6 +215,18 @@ public class RuleTests
 		Assert.False(done);
 		Game.Run(0.2f);
 		Assert.True(done);
+		done = false;
+		Object.FindObjectOfType<ArenaCamera>().ImmidiateToState(ArenaCamera.ArenaCameraTransition.HomeToOverview, () => done = true);
+		Game.Run(Game.FRAME);
+		Assert.True(done);
+
+		ArenaInteraction field = Object.FindObjectOfType<ArenaInteraction>();
+		Vector3 point = Camera.main.WorldToScreenPoint(field.transform.position);
+		Engine.SetMouse(point, true);
+		Game.Run(Game.FRAME);
+		Assert.True(field.MouseDown && field.FirstTouch);
+		Engine.SetMouse(point, false);
+		Game.Run(Game.FRAME);
 	}
 
 	[Fact]
@@ -283,6 +295,20 @@ public class RuleTests
 			playing[i] = particles.isPlaying;
 		}
 		Assert.Equal(new[] { false, true, true, false, true, false }, playing);
+	}
+
+	[Fact]
+	public void PlayerAppearance_RunsTheCallbackThatAnAnimationCallbackTriggersNext()
+	{
+		Game.Run(0);
+		PlayerAppearancePool pool = PRDatabase.GetFirstAttribute<PlayerAppearancePool>();
+		PlayerAppearance appearance = pool.Fetch();
+		bool chained = false;
+		appearance.TriggerEvent(AvatarEvents.MOVE, () => appearance.TriggerEvent(AvatarEvents.MOVE, () => chained = true));
+		appearance.ExecuteAnimationCallback();
+		appearance.ExecuteAnimationCallback();
+		Assert.True(chained);
+		pool.ReturnToPool(appearance);
 	}
 
 	[Fact]
