@@ -298,6 +298,32 @@ public class RuleTests
 	}
 
 	[Fact]
+	public void CurvedActions_TakeTheirCurrentValueInTheSpaceTheyAnimateIn()
+	{
+		Transform parent = new GameObject("Parent").transform;
+		parent.position = new Vector3(10, 0, 0);
+		parent.rotation = Quaternion.Euler(0, 90, 0);
+		PositionAction position = Game.Inactive<PositionAction>("Moved", Vector3.zero);
+		RotationAction rotation = position.gameObject.AddComponent<RotationAction>();
+		position.transform.parent = parent;
+		position.transform.localPosition = Vector3.right;
+		position.transform.localRotation = Quaternion.identity;
+		position.targetTransform = rotation.targetTransform = position.transform;
+		position.ignoreSourcePosition = rotation.ignoreSourcePosition = true;
+		position.to = new Vector3(3, 0, 0);
+		rotation.to = new Vector3(0, 90, 0);
+		foreach (CalmefenAction action in new CalmefenAction[] { position, rotation })
+		{
+			CalmefenActionContainer container = new CalmefenActionContainer { action = action, begin = 0, end = 1 };
+			container.Initialize();
+			container.Update(0, 0.5f);
+		}
+		Assert.Equal(new Vector3(2, 0, 0), position.transform.localPosition);
+		Assert.Equal(45f, position.transform.localRotation.eulerAngles.y, 3);
+		Object.Destroy(parent.gameObject);
+	}
+
+	[Fact]
 	public void PlayerAppearance_RunsTheCallbackThatAnAnimationCallbackTriggersNext()
 	{
 		Game.Run(0);

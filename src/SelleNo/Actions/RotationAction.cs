@@ -10,18 +10,18 @@ namespace SelleNo.Actions
 
 		protected override Vector3 CurrentValue()
 		{
-			return targetTransform.rotation.eulerAngles;
+			return local ? targetTransform.localRotation.eulerAngles : targetTransform.rotation.eulerAngles;
 		}
 
 		protected override void ApplyValues(Vector3 from, Vector3 to, float time)
 		{
 			if (local)
 			{
-				targetTransform.localRotation = Quaternion.Euler(Vector3.Slerp(from, to, time));
+				targetTransform.localRotation = Quaternion.Euler(Vector3.Lerp(from, to, time));
 			}
 			else
 			{
-				targetTransform.rotation = Quaternion.Euler(Vector3.Slerp(from, to, time));
+				targetTransform.rotation = Quaternion.Euler(Vector3.Lerp(from, to, time));
 			}
 		}
 
