@@ -38,7 +38,7 @@ public class SimpleButton : AbstractCustomButton
 		
 		uiItem.enabled = false;
 
-		_animationChain.Add(new ChainReactionLerpEvent<Vector3>(transform.localScale, Vector3.one * SCALE_MAX, .1f, Vector3.Lerp)
+		_animationChain.Add(new ChainReactionLerpEvent<Vector3>(animationTarget.localScale, Vector3.one * SCALE_MAX, .1f, Vector3.Lerp)
 		{
 			OnChange = (Vector3 pValue) =>
 			{
