@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// J13, J15, J16 in the booted game (see Game), on its live objects.
+// Music and sounds, timeline sequences and scene helpers in the booted game (see Game), on its live objects.
 public class GameTests
 {
 	public static AudioSource Source(string pClip)
@@ -14,7 +14,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J13_MusicLoopsFromItsIntroIntoItsAmbientPartAndSoundsFadeThroughAudioFade()
+	public void MusicLoopsFromItsIntroIntoItsAmbientPartAndSoundsFadeThroughAudioFade()
 	{
 		Game.Run(Math.Max(0, 18 - Time.time));
 		AudioSource music = Source("Music");
@@ -48,7 +48,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J15_CoverUpViewFadesInAndOutThroughItsSequence()
+	public void CoverUpViewFadesInAndOutThroughItsSequence()
 	{
 		Game.Run(0);
 		ViewManager manager = Object.FindObjectOfType<ViewManager>();
@@ -73,7 +73,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J16_TheAdBoardScrollsAndTheSceneHelpersBlendWalkRunAndApplyIcons()
+	public void TheAdBoardScrollsAndTheSceneHelpersBlendWalkRunAndApplyIcons()
 	{
 		Game.Run(0);
 		AnimatedUVs board = Object.FindObjectOfType<AnimatedUVs>();

@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// The rules, branches and error paths the jobs rest on; on objects built from the game's own types where a rule is
+// The rules, branches and error paths the game's play rests on; on objects built from the game's own types where a rule is
 // pure, else in the booted game (see Game).
 public class RuleTests
 {

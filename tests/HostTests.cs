@@ -2,15 +2,15 @@ using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// One test a job, J1–J12: the host (example/) run as the user runs it, asserting what it prints.
-public class JobTests
+// The game played as the user plays it: the host (example/) run with typed commands, asserting what it prints.
+public class HostTests
 {
 	private const string MOVES_6 = "drag Player onto A1;wait 2;drag Player onto A2;wait 2;drag Player onto A1;wait 2;drag Player onto A2;wait 2;drag Player onto A3;wait 2;drag Player onto B3;wait 6";
 	private const string WIN_2 = "click Team1;wait 3;drag Striker onto A2;wait 2;drag Striker onto A1;wait 2;drag Passer onto Striker;wait 2;drag Striker onto A2;wait 6";
 	private const string SAVED_1 = "{\"identifier\":\"WORLDCUP2014-1\",\"winner\":\"BRA\",\"loser\":\"CRO\",\"turns\":4}\n";
 
 	[Fact]
-	public void J1_StartUpShowsLoadingThenPresentedByThenHome()
+	public void StartUpShowsLoadingThenPresentedByThenHome()
 	{
 		string[] shows = Host.Run(null, "wait 1;show;wait 1.4;show;wait 2;show");
 		Assert.StartsWith("view LoadingView\n  Spinner\n", shows[1]);
@@ -20,7 +20,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J2_HomeOpensMusicAndVideoGoesToSelectLevelAndQuitsOnEscape()
+	public void HomeOpensMusicAndVideoGoesToSelectLevelAndQuitsOnEscape()
 	{
 		string[] shows = Host.Run(null, Host.HOME + ";click Button Music;wait 0.5;click Button Video;wait 0.5;click Button Play;wait 3;show;escape;wait 3;escape;show");
 		Assert.Contains("OpenURL " + ApplicationSettings.musicURL + "\n", shows[0]);
@@ -31,7 +31,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J3_SelectLevelShowsLevelStatesIgnoresLockedOnesAndStartsAnUnlockedOne()
+	public void SelectLevelShowsLevelStatesIgnoresLockedOnesAndStartsAnUnlockedOne()
 	{
 		string[] shows = Host.Run(null, Host.HOME + ";click Button Play;wait 3;show;click LevelRow-1/LevelButton-2;wait 2;show;click LevelRow-1/LevelButton-1;wait 2;show");
 		Assert.StartsWith("view SelectLevelView\n  1: Orange BG\n  2: Gray BG\n", shows[1]);
@@ -42,7 +42,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J4_MatchBeginShowsTheLevelAndTeamTwoPlaysTheAwaySide()
+	public void MatchBeginShowsTheLevelAndTeamTwoPlaysTheAwaySide()
 	{
 		string[] shows = Host.Run(null, Host.LEVEL_1 + ";show;click Team2;wait 3;" + Host.WIN_1 + ";show");
 		Assert.StartsWith("view MatchStartView\n  Team1/TeamName: Brazil\n  Flags/Flag Sprite: bra\n  Team2/TeamName: Croatia\n  Flags/Flag Sprite: cro\n  Orange Banner/Level: Level 1\n  Orange Banner/Headline: Group stage\n  Orange Banner/Select: Choose your team\n  Star Text: Score in 4 moves or fewer\n", shows[1]);
@@ -51,7 +51,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J5_EachTurnCountsAMoveAndWalksTheOpponentsAToggleReversesThemAndAnOpponentBlocksAPass()
+	public void EachTurnCountsAMoveAndWalksTheOpponentsAToggleReversesThemAndAnOpponentBlocksAPass()
 	{
 		string[] level1 = Host.Run(null, Host.LEVEL_1 + ";click Team1;wait 3;drag Player onto C1;wait 2;show;drag Player onto B1;wait 2;show");
 		Assert.Contains("  Level: Moves: 1\n", level1[1]);
@@ -67,7 +67,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J6_AShotFromTheShootNodeScoresAndEndsTheMatch()
+	public void AShotFromTheShootNodeScoresAndEndsTheMatch()
 	{
 		string[] shows = Host.Run(null, Host.LEVEL_1 + ";click Team1;wait 3;" + Host.WIN_1.Replace("B3;wait 6", "B3;wait 2") + ";show;wait 4;show");
 		Assert.StartsWith("view MatchHUDView\n  Score: 1-0\n", shows[1]);
@@ -76,7 +76,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J7_PauseHoldsTheGameResumesReplaysAndGoesToSelectLevel()
+	public void PauseHoldsTheGameResumesReplaysAndGoesToSelectLevel()
 	{
 		string[] shows = Host.Run(null, Host.LEVEL_1 + ";click Team1;wait 3;drag Player onto A1;wait 2;escape;wait 1;show;drag Player onto A2;wait 2;click Button Music;wait 0.5;escape;wait 1;show;click Paus;wait 1;click Button Replay;wait 3;show;click Paus;wait 1;click Button Home;wait 3;show");
 		Assert.StartsWith("view MatchPauseView\n  Button Music/Text: Anthem\n  Headline: Paused\n  Level: Level 1\n", shows[1]);
@@ -90,7 +90,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J8_ATackleFailsTheLevelAndItRestartsWithNoMoves()
+	public void ATackleFailsTheLevelAndItRestartsWithNoMoves()
 	{
 		string[] shows = Host.Run(null, Host.LEVEL_1 + ";click Team1;wait 3;drag Player onto B2;wait 2;show;wait 4;show");
 		Assert.Contains("  Level: Moves: 1\n", shows[1]);
@@ -101,7 +101,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J9_MatchEndSavesTheBestMovesAndShowsResultMovesStarAndTeamsAlsoAfterARestart()
+	public void MatchEndSavesTheBestMovesAndShowsResultMovesStarAndTeamsAlsoAfterARestart()
 	{
 		string folder = Directory.CreateTempSubdirectory().FullName;
 		string[] shows = Host.Run(null, Host.LEVEL_1 + ";click Team1;wait 3;" + Host.WIN_1 + ";show;click Button Replay;wait 4;" + MOVES_6 + ";show;escape;wait 3;show", folder);
@@ -115,7 +115,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J10_TheLastLevelWonLeadsToTheChampionScreenAndItsHomeToHome()
+	public void TheLastLevelWonLeadsToTheChampionScreenAndItsHomeToHome()
 	{
 		string[] shows = Host.Run("Level 2", "wait 4;" + WIN_2 + ";click Button Play;wait 3;show;click Button Music;wait 0.5;click Button Home;wait 3;show");
 		Assert.StartsWith("view ChampionView\n  Button Music/Text: Anthem\n", shows[1]);
@@ -124,14 +124,14 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J11_LevelTwoHomeTeamIsTheWinnerOfLevelOne()
+	public void LevelTwoHomeTeamIsTheWinnerOfLevelOne()
 	{
 		string[] shows = Host.Run(null, Host.LEVEL_1 + ";click Team1;wait 3;" + Host.WIN_1 + ";click Button Play;wait 4;show");
 		Assert.StartsWith("view MatchStartView\n  Team1/TeamName: Brazil\n  Flags/Flag Sprite: bra\n  Team2/TeamName: Mexico\n  Flags/Flag Sprite: mex\n  Orange Banner/Level: Level 2\n", shows[1]);
 	}
 
 	[Fact]
-	public void J12_StartingOnALevelSceneGoesStraightToItsMatchBegin()
+	public void StartingOnALevelSceneGoesStraightToItsMatchBegin()
 	{
 		string[] shows = Host.Run("Level 2", "wait 3;show;click Team1;wait 3;show");
 		Assert.StartsWith("view MatchStartView\n  Team1/TeamName: Croatia\n  Flags/Flag Sprite: cro\n  Team2/TeamName: Mexico\n  Flags/Flag Sprite: mex\n  Orange Banner/Level: Level 2\n  Orange Banner/Headline: Final\n", shows[1]);
@@ -140,7 +140,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J14_DraggingTheFieldPansTheCameraWithinTheGrid()
+	public void DraggingTheFieldPansTheCameraWithinTheGrid()
 	{
 		string right = ";drag C3 onto C1;wait 0.1", left = ";drag C1 onto C3;wait 0.1";
 		string[] shows = Host.Run(null, Host.LEVEL_1 + ";click Team1;wait 3;show" + right + right + right + right + ";show" + left + left + left + left + left + ";show");
