@@ -19,7 +19,7 @@ class ApplicationMatchEndState : ApplicationBaseState
 		view.buttonNext.onClick = OnClickNext;
 		view.buttonMusic.onClick = OnClickMusic;
 
-		var notif = session.viewmanager.AddToActiveViews<MatchEndView>();
+		session.viewmanager.AddToActiveViews<MatchEndView>();
 	}
 
 	void FadeToBlack()

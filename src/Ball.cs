@@ -193,7 +193,7 @@ public class Ball : PVMonobehaviour, IStepAgent
         rigidbody.useGravity = true;
         Vector3 _shootTargetValue = _shootTarget - transform.position;
         _shootTargetValue.y = _shootTargetValue.y / 2;
-        Vector3 shotDir = _shootTargetValue.normalized * shootSpeed * (((Vector3.Distance(_shootTarget, transform.position) * .05f)));
+        Vector3 shotDir = _shootTargetValue.normalized * shootSpeed * (Vector3.Distance(_shootTarget, transform.position) * .05f);
         rigidbody.velocity = shotDir;
         rigidbody.AddTorque(new Vector3(0, 500, 0));
     }
@@ -269,8 +269,8 @@ public class Ball : PVMonobehaviour, IStepAgent
             return false;
         }
 
-        RaycastHit hFF;
-        if(Physics.Raycast(transform.position, pTarget - transform.position, out hFF) && hFF.collider.GetComponent<Opponent>() != null)
+        RaycastHit hit;
+        if(Physics.Raycast(transform.position, pTarget - transform.position, out hit) && hit.collider.GetComponent<Opponent>() != null)
         {
             return false;
         }

@@ -104,10 +104,10 @@ public class GameRunner : PVMonobehaviour
 
         if(_statemachine != null)
         {
-            GameBaseState evBaseState = (GameBaseState)_statemachine.currentState;
-            if(evBaseState != null)
+            GameBaseState currentState = (GameBaseState)_statemachine.currentState;
+            if(currentState != null)
             {
-                evBaseState.OnDrawGizmos();
+                currentState.OnDrawGizmos();
             }
         }
 	}

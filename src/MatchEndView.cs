@@ -59,7 +59,7 @@ public class MatchEndView : LocalizedView
 
 	public void SetContents(LevelSettings pLevel, int pTurns, bool pIsHomeTeam)
 	{
-		bool active = LevelDatabase.GetNext(pLevel) != null;
+		bool hasNextLevel = LevelDatabase.GetNext(pLevel) != null;
 		if (pIsHomeTeam)
 		{
 			_labelScore.text = string.Format("{0}-{1}", pLevel.scoreHome + 1, pLevel.scoreAway);
@@ -82,6 +82,6 @@ public class MatchEndView : LocalizedView
 		pLevel.homeTeam.flagSprite.Apply(_flagHomeTeam);
 		_labelAwayTeam.text = GetText("Country-" + pLevel.awayTeam.teamShortName);
 		pLevel.awayTeam.flagSprite.Apply(_flagAwayTeam);
-		buttonHome.gameObject.SetActive(active);
+		buttonHome.gameObject.SetActive(hasNextLevel);
 	}
 }

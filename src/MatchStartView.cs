@@ -36,11 +36,11 @@ public class MatchStartView : LocalizedView
 	{
 		_buttonHomeTeam.onClick = delegate
 		{
-			OnSelectSide(obj: true);
+			OnSelectSide(true);
 		};
 		_buttonAwayTeam.onClick = delegate
 		{
-			OnSelectSide(obj: false);
+			OnSelectSide(false);
 		};
 
 	}

@@ -65,7 +65,7 @@ namespace SelleNo
 			{
 				CalmefenActionContainer actionContainer = actionContainers[i];
 
-				if (actionContainer.action == (CalmefenAction)action || (actionContainer.action is CalmefenSequence && (actionContainer.action as CalmefenSequence).ContainsAction(action)))
+				if (actionContainer.action == action || (actionContainer.action is CalmefenSequence && (actionContainer.action as CalmefenSequence).ContainsAction(action)))
 				{
 					return true;
 				}
