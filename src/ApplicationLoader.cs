@@ -6,7 +6,7 @@ using RenvaTra.ChainReaction;
 public class ApplicationLoader : MonoBehaviour
 {
 	private AsyncOperation _async;
-	private ViewManager _view;
+	private ViewManager _viewManager;
 	private bool _booting;
 
 	private ChainReaction _chain = new ChainReaction();
@@ -15,11 +15,11 @@ public class ApplicationLoader : MonoBehaviour
 
 	private void Start()
 	{
-		_view = GetComponent<ViewManager>();
+		_viewManager = GetComponent<ViewManager>();
 
 		_chain.AddAction(() =>
 		{
-			_view.AddToActiveViews<LoadingView>();
+			_viewManager.AddToActiveViews<LoadingView>();
 		});
 		
 		_chain.AddAction(() =>
@@ -27,14 +27,14 @@ public class ApplicationLoader : MonoBehaviour
 			StartCoroutine(LoadBootAsync());
 		});
 		
-		_chain.WaitUntil(() => !_view.IsInTransition());
+		_chain.WaitUntil(() => !_viewManager.IsInTransition());
 		_chain.WaitUntil(() => isLoaded);
 		_chain.AddAction(() =>
 		{
-			_view.RemoveAllActiveViews();
+			_viewManager.RemoveAllActiveViews();
 		});
 		
-		_chain.WaitUntil(() => !_view.IsInTransition());
+		_chain.WaitUntil(() => !_viewManager.IsInTransition());
 		_chain.AddAction(() =>
 		{
 			_async.allowSceneActivation = true;
@@ -62,7 +62,7 @@ public class ApplicationLoader : MonoBehaviour
 
 		_delay -= Time.deltaTime;
 
-		if (_async != null && _view != null)
+		if (_async != null && _viewManager != null)
 		{
 			Debug.Log(string.Format("Loading {0}%", _async.progress));
 

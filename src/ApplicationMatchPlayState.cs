@@ -98,7 +98,7 @@ public class ApplicationMatchPlayState : ApplicationBaseState
 		_pauseView.buttonHome.onClick = (button) => GotoOverview();
 		_pauseView.buttonMusic.onClick = OnClickMusic;
 		_pauseView.buttonReplay.onClick = (button) => { ChangeState(new ApplicationMatchRetryState()); };
-		_pauseView.buttonNext.onClick = (button) => { ResumeGame(); };
+		_pauseView.buttonPlay.onClick = (button) => { ResumeGame(); };
 	}
 
 	void GotoOverview()

@@ -124,14 +124,14 @@ public class ApplicationSession
 		return PRDatabase.GetFirstAttribute<TeamSettings>(p => { return p.teamShortName == pTeamShort; });
 	}
 
-	private TeamSettings SetTeam(string pOverrideKey, TeamSettings pFallbackTeam)
+	private TeamSettings GetOverrideTeam(string pOverrideKey, TeamSettings pFallbackTeam)
 	{
 		if (pOverrideKey != string.Empty)
 		{
 			bool useWinner = pOverrideKey.Split('|')[0] == "W";
-			string winoverrideKey = pOverrideKey.Split('|')[1];
+			string overrideLevel = pOverrideKey.Split('|')[1];
 
-			LevelSaveData saveData = LevelSaveData.Load(currentLevel.tournament + "-" + winoverrideKey);
+			LevelSaveData saveData = LevelSaveData.Load(currentLevel.tournament + "-" + overrideLevel);
 			if (saveData != null)
 			{
 				return useWinner ? GetTeam(saveData.winner) : GetTeam(saveData.loser);
@@ -145,7 +145,7 @@ public class ApplicationSession
 	{
 		currentLevel = pLevel;
 
-		currentLevel.homeTeam = SetTeam(currentLevel.overrideHomeTeamKey, currentLevel.homeTeam);
-		currentLevel.awayTeam = SetTeam(currentLevel.overrideAwayTeamKey, currentLevel.awayTeam);
+		currentLevel.homeTeam = GetOverrideTeam(currentLevel.overrideHomeTeamKey, currentLevel.homeTeam);
+		currentLevel.awayTeam = GetOverrideTeam(currentLevel.overrideAwayTeamKey, currentLevel.awayTeam);
 	}
 }

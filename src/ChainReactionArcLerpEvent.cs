@@ -15,14 +15,14 @@ public class ChainReactionArcLerpEvent : IChainReactionEvent
 
 
 
-    public ChainReactionArcLerpEvent(Vector3 from, Vector3 to, float arcHeight, float duration, Action<Vector3> onComplete = null)
+    public ChainReactionArcLerpEvent(Vector3 from, Vector3 to, float arcHeight, float duration, Action<Vector3> onChange = null)
     {
         _time = 0;
         _duration = duration;
         _from = from;
         _to = to;
         _arcHeight = arcHeight;
-        OnChange = onComplete;
+        OnChange = onChange;
     }
 
     void IChainReactionEvent.Update()

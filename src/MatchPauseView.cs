@@ -8,7 +8,7 @@ public class MatchPauseView : LocalizedView
 
 	internal SimpleButton buttonReplay;
 
-	internal SimpleButton buttonNext;
+	internal SimpleButton buttonPlay;
 
 	internal SimpleButton buttonMusic;
 
@@ -22,7 +22,7 @@ public class MatchPauseView : LocalizedView
 	{
 		buttonHome = GetElement<SimpleButton>("*/Button Home");
 		buttonReplay = GetElement<SimpleButton>("*/Button Replay");
-		buttonNext = GetElement<SimpleButton>("*/Button Play");
+		buttonPlay = GetElement<SimpleButton>("*/Button Play");
 		buttonMusic = GetElement<SimpleButton>("*/Button Music");
 		_labelTitle = GetElement<tk2dTextMesh>("*/Headline");
 		_labelLevel = GetElement<tk2dTextMesh>("*/Level");

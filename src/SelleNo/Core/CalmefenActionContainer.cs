@@ -29,7 +29,7 @@ namespace SelleNo.Core
 
 			bool actionEnter = false;
 			bool actionLeave = false;
-			bool action = false;
+			bool actionUpdate = false;
 
 			if (!isInside)
 			{
@@ -43,14 +43,14 @@ namespace SelleNo.Core
 				if (actionLeave) { isInside = false; }
 			}
 
-			action = actionEnter || actionLeave || toTime >= begin && toTime <= end;
+			actionUpdate = actionEnter || actionLeave || toTime >= begin && toTime <= end;
 
 			if (actionEnter)
 			{
 				this.action.OnActionEnter();
 			}
 
-			if (action)
+			if (actionUpdate)
 			{
 				float normInBeginTime = duration == 0 ? 0 : Mathf.Clamp01((fromTime - begin) / duration);
 				float normInEndTime = duration == 0 ? 0 : Mathf.Clamp01((toTime - begin) / duration);
